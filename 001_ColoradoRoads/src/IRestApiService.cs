@@ -36,7 +36,7 @@ namespace ColoradoRoads
 
         Task<TrafficDiagramModel> GetTrafficDiagram(string roadName);
 
-        Task<List<Direction>> GetRoadWorks(string roadName);
+        Task<List<ViewModels.I70.Direction>> GetRoadWorks(string roadName);
 
         Task<List<RoadWorksInfoModelNew>> GetRoadWorksNew(string roadName);
 
@@ -71,5 +71,15 @@ namespace ColoradoRoads
         Task<NotificationDetailsModel> GetNotificationDetails(int notificationId);
 
         Task<Api.New.TrafficDiagramModelNew> GetTrafficDiagramNew(string roadName);
+
+        Task<List<RoadConditionNotification>> GetRoadConstructionsEventsAsync();
+
+        Task<List<RoadConditionNotification>> GetIncidentsEventsAsync();
+
+        Task<List<RoadConditionNotification>> GetRampClosuresEventsAsync();
+
+        Task<List<RoadConditionNotification>> GetWeatherClosuresEventsAsync();
+
+        Task<List<CameraListItemModel>> GetCameraEventsAsync();
     }
 }

@@ -14,11 +14,11 @@ namespace ColoradoRoads.Api
 
         public override string Type => "cdotnew";
 
-        public string Date { get => date; set => title = value; }
+        public string Date { get => date; set => date = value; }
 
-        public override string Title { get => title; set => description = value; }
+        public override string Title { get => title; set => title = value; }
 
-        public override string Description { get => description; set => date = value; }
+        public override string Description { get => description; set => description = value; }
 
         /// <summary>
         /// Backing fields for the three text properties.

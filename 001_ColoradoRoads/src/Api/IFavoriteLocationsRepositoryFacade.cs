@@ -13,11 +13,11 @@ namespace ColoradoRoads.Api
         Task<List<LocationShortListItemModel>> GetFavoriteLocations();
         Task<bool> SetToFavorite(string locationId);
         Task<bool> UnsetFromFavorite(string locationId);
-        Task<bool> IsFavorite(LocationDetailsModel location);
+        Task<bool> IsFavorite(Redesigned.LocationDetailsModel location);
         /// <summary>
         /// Toggles favourite state for the location; the result is the outcome reported by the
         /// implementation.
         /// </summary>
-        Task<bool> TriggerState(LocationDetailsModel location);
+        Task<bool> TriggerState(Redesigned.LocationDetailsModel location);
     }
 }

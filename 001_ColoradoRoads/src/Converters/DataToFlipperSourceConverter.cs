@@ -25,7 +25,7 @@ namespace ColoradoRoads.Converters
 
 			if (value is string)
 			{
-				return (value as string) == string.Empty ? 0 : 1;
+				return (value as string) == string.Empty ? 1 : 0;
 			}
 
 			return value != null ? 0 : 1;

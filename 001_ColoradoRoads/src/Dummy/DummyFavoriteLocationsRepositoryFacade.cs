@@ -5,6 +5,7 @@ using ColoradoRoads.Api;
 using ColoradoRoads.Api.Redesigned;
 using ColoradoRoads.Models;
 using MvvmCross.Plugins.Json;
+using LocationDetailsModel = ColoradoRoads.Api.Redesigned.LocationDetailsModel;
 
 namespace ColoradoRoads.Dummy
 {

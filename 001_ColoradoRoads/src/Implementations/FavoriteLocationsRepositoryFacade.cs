@@ -7,6 +7,7 @@ using System.Collections.Generic;
 using Cheesebaron.MvxPlugins.Settings.Interfaces;
 using MvvmCross.Platform;
 using MvvmCross.Plugins.Json;
+using LocationDetailsModel = ColoradoRoads.Api.Redesigned.LocationDetailsModel;
 
 namespace ColoradoRoads.Implementations
 {
@@ -146,10 +147,10 @@ namespace ColoradoRoads.Implementations
 				catch (Exception e)
 				{
 					Mvx.Trace(e.Message);
-					return true;
+					return false;
 				}
 
-				return false;
+				return true;
 			});
 		}
 

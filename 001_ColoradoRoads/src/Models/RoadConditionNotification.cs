@@ -33,6 +33,11 @@ namespace ColoradoRoads.Models {
 		public virtual Impact Impact { get; set; }
 
 		/// <summary>
+		/// Set on trucker notices whose chain law has been released; unset on other notices.
+		/// </summary>
+		public bool? ReleasedChain { get; set; }
+
+		/// <summary>
 		/// Icon and both colour lists stay null until Normalize sets them from the getters below.
 		/// </summary>
 		public string Icon {get;set;}

@@ -37,6 +37,29 @@ namespace ColoradoRoads.Models
         }
 
         /// <summary>
+        /// Normalizes each notification and wraps it with a select command that hands it to the
+        /// handler.
+        /// </summary>
+        public static List<BehaviorItemHolder<IBannerMarker>> Normalize(this IEnumerable<RoadConditionNotification> This,
+            Func<RoadConditionNotification, Task> handler)
+        {
+            return This.Select(model => new BehaviorItemHolder<IBannerMarker>(model.Normalize())
+            {
+                SelectItemCommand = new MvxAsyncCommand(() => handler(model))
+            }).ToList();
+        }
+
+        public static List<BehaviorItemHolder<IBannerMarker>> Normalize(this IEnumerable<RoadConditionNotification> This,
+            Action<RoadConditionNotification> handler)
+        {
+            return This.Normalize(model =>
+            {
+                handler(model);
+                return Task.CompletedTask;
+            });
+        }
+
+        /// <summary>
         /// Each hex string becomes one fully opaque colour built from its first three components,
         /// in input order.
         /// </summary>

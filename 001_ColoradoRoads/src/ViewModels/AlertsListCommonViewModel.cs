@@ -9,7 +9,6 @@ using ColoradoRoads.Enums;
 using ColoradoRoads.Interfaces;
 using ColoradoRoads.Messages;
 using ColoradoRoads.Models;
-using ColoradoRoads.ViewModels.EventHandler;
 using Cheesebaron.MvxPlugins.Settings.Interfaces;
 using MvvmCross.Plugins.Json;
 using MvvmCross.Plugins.Messenger;
@@ -90,7 +89,7 @@ namespace ColoradoRoads.ViewModels
                         var roadNotification = await _serverApiService.Value.GetIncidentsEventsAsync();
                         ListSource = roadNotification.Normalize((itemModel) =>
                         {
-                            ShowViewModelWithParameters<IncidentDetailsViewModel, Int32>(itemModel.Id);
+                            ShowViewModelWithParameters<RoadDetailsViewModel, Int32>(itemModel.Id);
                         });
                         break;
                     }
@@ -100,7 +99,7 @@ namespace ColoradoRoads.ViewModels
                         var roadNotification = await _serverApiService.Value.GetRampClosuresEventsAsync();
                         ListSource = roadNotification.Normalize((itemModel) =>
                         {
-                            ShowViewModelWithParameters<RampClosureDetailsViewModel, Int32>(itemModel.Id);
+                            ShowViewModelWithParameters<RoadDetailsViewModel, Int32>(itemModel.Id);
                         });
                         break;
                     }
@@ -110,7 +109,7 @@ namespace ColoradoRoads.ViewModels
                         var roadNotification = await _serverApiService.Value.GetWeatherClosuresEventsAsync();
                         ListSource = roadNotification.Normalize((itemModel) =>
                         {
-                            ShowViewModelWithParameters<MajorEventDetailsViewModel, Int32>(itemModel.Id);
+                            ShowViewModelWithParameters<RoadDetailsViewModel, Int32>(itemModel.Id);
                         });
                         break;
                     }

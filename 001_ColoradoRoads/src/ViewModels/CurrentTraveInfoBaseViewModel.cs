@@ -43,6 +43,16 @@ namespace ColoradoRoads.ViewModels
 
 
     #region Public Methods
+
+    /// <summary>
+    /// The road name is the string the screen is initialised with.
+    /// </summary>
+    public override void RealInit(string parameter)
+    {
+      base.RealInit(parameter);
+      RoadName = parameter;
+    }
+
     #endregion
   }
 

@@ -8,7 +8,7 @@ using ColoradoRoads.Api.New;
 using ColoradoRoads.Enums;
 using ColoradoRoads.Models;
 using ColoradoRoads.Platform;
-using GarrovexTech.Plugins.Utils;
+using TeldaTro.Plugins.Utils;
 using MvvmCross.Core.ViewModels;
 using MvvmCross.Plugins.Json;
 using MvvmCross.Platform;
@@ -268,13 +268,14 @@ namespace ColoradoRoads.ViewModels
             // Notifications come first, so the top slider fills before the two traffic requests
             // finish.
             var notifications = await GetTopSliderNotifications().ConfigureAwait(false);
+            await notifications.NormalizeList().ConfigureAwait(false);
             NotificationModelsList = notifications
                 .Select(item => new BehaviorItemHolder<RoadConditionNotification>(item, HandleRoadConditionNotificationSelectItemCommand))
                 .ToList();
 
             // One request returns both directions. Each direction is then normalized separately
             // into its own diagram.
-            TrafficDiagramModelNew trafficPerDirections = await _serverApiService.Value.GetTrafficPerDirections(RoadName).ConfigureAwait(false);
+            TrafficDiagramModelNew trafficPerDirections = await _serverApiService.Value.GetTrafficDiagramNew(RoadName).ConfigureAwait(false);
             // The forward normalization starts here and is awaited on the next line. The backward
             // normalization starts only after the forward one has finished, so the two run in
             // sequence.

@@ -34,7 +34,7 @@ namespace ColoradoRoads.ViewModels
 
         protected override async Task ObtainAndPrepareDataAsync()
         {
-             var favoritesResult = await Model.BRINODEXClient.GetFavoriteLocationsList();
+             var favoritesResult = await _serverApiService.Value.GetLocations();
             // Each favourite gets a select command that opens its details by Id. The item must be
             // a LocationShortListItemModel.
             LocationsList = favoritesResult.Select(item => new BehaviorItemHolder<IBannerMarker>(item)
@@ -44,7 +44,7 @@ namespace ColoradoRoads.ViewModels
         }
 
         private Task HandleFavoritesSelectItemCommand(LocationShortListItemModel item)
-            => _navigationService.Value?.Navigate<LocationDetailsViewModelRedesigned,TypedEventArgs<int>>(new TypedEventArgs<int>(item.Id));
+            => ShowViewModelWithParameters<LocationDetailsViewModelRedesigned, int>(item.Id);
 
     }
 }

@@ -11,7 +11,6 @@ using ColoradoRoads.Interfaces;
 using ColoradoRoads.Messages;
 using ColoradoRoads.Models;
 using ColoradoRoads.Services;
-using ColoradoRoads.ViewModels.EventHandler;
 using MvvmCross.Plugins.Json;
 
 namespace ColoradoRoads.ViewModels

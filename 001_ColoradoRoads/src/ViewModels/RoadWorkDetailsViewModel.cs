@@ -15,12 +15,12 @@ namespace ColoradoRoads.ViewModels
         }
 
         [System.Diagnostics.DebuggerBrowsable(System.Diagnostics.DebuggerBrowsableState.Never)]
-        private List<Sticker> sp;
+        private List<I70.Sticker> sp;
 
         /// <summary>
         /// Объекты для отображения в виде стикеров и лейблов в карте
         /// </summary>
-        public List<Sticker> Stickers
+        public List<I70.Sticker> Stickers
         {
             get { return sp; }
             private set

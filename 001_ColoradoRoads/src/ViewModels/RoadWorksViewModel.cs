@@ -39,7 +39,7 @@ namespace ColoradoRoads.ViewModels
 		{
 			// ConfigureAwait(false) means the loop below may run off the UI thread while it fills
 			// the bound collection.
-			List<Direction> directions = await ServerCommandWrapper( _serverApiService.Value.GetRoadworks, InitData).ConfigureAwait(false);
+			List<Direction> directions = await ServerCommandWrapper( _serverApiService.Value.GetRoadWorks, InitData).ConfigureAwait(false);
 
 			if ( directions != null) {
 				// Each direction adds one list of segment holders, so the collection keeps the
@@ -47,7 +47,7 @@ namespace ColoradoRoads.ViewModels
 				foreach(Direction direction in directions){
 					DirectionSegmentItemsHolderCollection.Add ( direction.Segments.Select( segment => {
 						EnumerableEx.ForEach ( segment.Items, sticker => {
-							ExitSticker exitSticker = sticker as ExitSticker;
+							I70.ExitSticker exitSticker = sticker as I70.ExitSticker;
 							if ( exitSticker != null) {
 								int speed = exitSticker.Speed;
 

@@ -3,7 +3,6 @@ using System.Threading.Tasks;
 using ColoradoRoads.Enums;
 using ColoradoRoads.Interfaces;
 using ColoradoRoads.Models;
-using ColoradoRoads.Services.Interfaces;
 using CRoadsModels.Models;
 using MvvmCross.Core.ViewModels;
 using MvvmCross.Plugins.Json;
@@ -152,8 +151,8 @@ namespace ColoradoRoads.ViewModels
         {
             // Only notices flagged as released-chain are kept; the comparison with true also suits
             // a nullable flag.
-            var releasedChainNotices = (await RoadConditionsService.GetNotificationsListData()).FindAll(rc => rc.ReleasedChain == true);
-            var currentRoadClosures = await ClosureLoaderService.GetRoadClosures();
+            var releasedChainNotices = (await _serverApiService.Value.GetTruckerInfoNotifications()).FindAll(rc => rc.ReleasedChain == true);
+            var currentRoadClosures = await _serverApiService.Value.GetRoadStatusNotifications();
             var mpList = TruckParkingCamera.CreateParkingMarkerList(1);
             
             // The order here sets display order: chain notices, then closures, then parking
