@@ -2,8 +2,6 @@ using System;
 using Android.Content;
 using Android.Runtime;
 using Android.Views;
-using ColoradoRoads.Droid.Controlls.Behaviors;
-using ColoradoRoads.Droid.Objects;
 using ColoradoRoads.Models;
 using MvvmCross.Platform.Core;
 using ColoradoRoads.Interfaces;

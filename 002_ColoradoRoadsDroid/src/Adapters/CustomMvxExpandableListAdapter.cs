@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Collections.Specialized;
 using System.Linq;
 using Android.Content;
 using Android.Runtime;
@@ -14,6 +15,7 @@ namespace ColoradoRoads.Droid.Adapters
     public class CustomMvxExpandableListAdapter : MvxExpandableListAdapter
     {
         List<BehaviorItemHolder<Segment>> data;
+        INotifyCollectionChanged directions;
 
         public CustomMvxExpandableListAdapter(Context context) : base(context)
         {
@@ -21,18 +23,33 @@ namespace ColoradoRoads.Droid.Adapters
 
 
         /// <summary>
-        /// Items must arrive as a List of object holding segment holders. A null value is ignored,
-        /// so the previous data stays in place.
+        /// Items arrive as segment holders, or as one list of them per direction (the Road Work
+        /// tab's DirectionSegmentItemsHolderCollection), shown one after another. A null value is
+        /// ignored, so the previous data stays in place.
         /// </summary>
         protected override void SetItemsSource(System.Collections.IEnumerable value)
         {
             if (value != null)
             {
                 data = new List<BehaviorItemHolder<Segment>>();
-                data.AddRange((value as List<object>).Select(holder => holder as BehaviorItemHolder<Segment>).ToList());
+                data.AddRange(value.Cast<object>().SelectMany(item => item as IEnumerable<object> ?? new[] { item }).OfType<BehaviorItemHolder<Segment>>());
+                // A collection that is filled after binding is read again on each change.
+                if (!ReferenceEquals(directions, value))
+                {
+                    if (directions != null) directions.CollectionChanged -= OnDirectionsChanged;
+                    directions = value as INotifyCollectionChanged;
+                    if (directions != null) directions.CollectionChanged += OnDirectionsChanged;
+                }
 
-                base.SetItemsSource(value);
+                base.SetItemsSource(data);
             }
+        }
+
+        void OnDirectionsChanged(object sender, NotifyCollectionChangedEventArgs e)
+        {
+            // The collection may change on a worker thread; the list is only touched on the UI
+            // thread.
+            MvvmCross.Platform.Mvx.Resolve<IMvxMainThreadDispatcher>().RequestMainThreadAction(() => SetItemsSource(sender as System.Collections.IEnumerable));
         }
 
         public override View GetGroupView(int groupPosition, bool isExpanded, View convertView, ViewGroup parent)

@@ -50,9 +50,10 @@ namespace ColoradoRoads.Droid.Base
 		{
 			var fragmentInfos = new List<MvxFragmentPagerAdapter.FragmentInfo>();
 			// Each entry pairs a tab title with its fragment type and view model type.
-			fragmentInfos.Add(new MvxFragmentPagerAdapter.FragmentInfo("INFO", typeof(InfoViewFragment), typeof(InfoViewModel)));
-			fragmentInfos.Add(new MvxFragmentPagerAdapter.FragmentInfo("ROAD WORK", typeof(RoadWorksViewFragment), typeof(RoadWorksViewModel)));
-			fragmentInfos.Add(new MvxFragmentPagerAdapter.FragmentInfo("FAVORITES", typeof(FavoritesViewFragment), typeof(FavoritesViewModel)));
+			// Each tab's view model is initialised with the container's road name.
+			fragmentInfos.Add(new MvxFragmentPagerAdapter.FragmentInfo("INFO", typeof(InfoViewFragment), typeof(InfoViewModel), new InitParameter<string>(ViewModel.RoadName)));
+			fragmentInfos.Add(new MvxFragmentPagerAdapter.FragmentInfo("ROAD WORK", typeof(RoadWorksViewFragment), typeof(RoadWorksViewModel), new InitParameter<string>(ViewModel.RoadName)));
+			fragmentInfos.Add(new MvxFragmentPagerAdapter.FragmentInfo("FAVORITES", typeof(FavoritesViewFragment), typeof(FavoritesViewModel), new InitParameter<string>(ViewModel.RoadName)));
 
 			_viewPager = FindViewById<ViewPager>(Resource.Id.pager);
             _adapter = new MvxFragmentPagerAdapter(this, SupportFragmentManager, fragmentInfos);

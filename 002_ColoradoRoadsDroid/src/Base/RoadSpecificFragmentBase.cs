@@ -1,4 +1,3 @@
-using ColoradoRoads.Droid.Objects;
 using ColoradoRoads.ViewModels;
 
 namespace ColoradoRoads.Droid.Base

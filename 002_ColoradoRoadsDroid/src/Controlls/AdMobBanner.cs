@@ -4,7 +4,6 @@ using Android.Gms.Ads.DoubleClick;
 using Android.Util;
 using Android.Views;
 using Android.Widget;
-using ColoradoRoads.Core;
 using ColoradoRoads.Enums;
 using ColoradoRoads.Platform;
 using MvvmCross.Platform;
@@ -61,7 +60,7 @@ namespace ColoradoRoads.Droid.Controlls
             {
                 // A fresh tuple is built on every read, and the type in it is always SmartBanner
                 // whatever was set.
-                return (new Tuple<BannerType, string>(BannerType.SmartBanner, adView.AdUnitId));
+                return (new Tuple<BannerType, string>(BannerType.SMART_BANNER, adView.AdUnitId));
             }
         }
 

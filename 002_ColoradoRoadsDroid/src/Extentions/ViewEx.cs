@@ -19,14 +19,14 @@ namespace ColoradoRoads.Droid.Extentions
 		{
 			if (ViewModel == null) return;
 
-			// Shows the overlay when the view model turns Busy and dismisses it when it turns
-			// Available.
+			// Shows the overlay when the view model turns Load and dismisses it when it turns
+			// None.
 			This.AddLinqBinding(ViewModel, vm => vm.BusyState, (BusyState BusyState) =>
 			{
 				switch (BusyState)
 				{
-					case BusyState.Busy:
-						// A dialog already showing is reused, so repeated Busy values never stack
+					case BusyState.Load:
+						// A dialog already showing is reused, so repeated Load values never stack
 						// overlays.
 						if (This.ProgressDialog != null) return;
 
@@ -39,11 +39,11 @@ namespace ColoradoRoads.Droid.Extentions
 						ProgressBar.IndeterminateDrawable.SetColorFilter(Color.ParseColor("#2e3544"), PorterDuff.Mode.Multiply);
 
 						// The overlay cannot be cancelled by the user; it only goes away when
-						// BusyState becomes Available.
+						// BusyState becomes None.
 						dialog.SetCancelable(false);
 						This.ProgressDialog = dialog;
 						break;
-					case BusyState.Available:
+					case BusyState.None:
 						var activity = This.Current as Activity;
 						// Dismissal is posted to the UI thread because the busy state may change
 						// from a background thread.

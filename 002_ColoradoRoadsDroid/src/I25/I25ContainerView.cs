@@ -1,7 +1,5 @@
 using Android.OS;
 using Android.Support.V7.Widget;
-using Com.Heinrichreimersoftware.Androidissuereporter;
-using ColoradoRoads.Core;
 using ColoradoRoads.Droid.Activities;
 using ColoradoRoads.Droid.Base;
 using ColoradoRoads.Platform;

@@ -16,12 +16,12 @@ namespace ColoradoRoads.Droid.ServicesImpl
 			{
 				// A new dictionary is built on every get.
 				var map = new Dictionary<BannerType, object>();
-				map.Add(BannerType.Standard, AdSize.Banner);
-				map.Add(BannerType.Large, AdSize.LargeBanner);
-				map.Add(BannerType.Rectangular, AdSize.MediumRectangle);
-				map.Add(BannerType.FullBanner, AdSize.FullBanner);
-				map.Add(BannerType.Leaderboard, AdSize.Leaderboard);
-				map.Add(BannerType.Smart, AdSize.SmartBanner);
+				map.Add(BannerType.BANNER_320x50, AdSize.Banner);
+				map.Add(BannerType.LARGE_BANNER_320x100, AdSize.LargeBanner);
+				map.Add(BannerType.MEDIUM_RECTANGLE_300x250, AdSize.MediumRectangle);
+				map.Add(BannerType.FULL_BANNER_468x60, AdSize.FullBanner);
+				map.Add(BannerType.LEADERBOARD_728x90, AdSize.Leaderboard);
+				map.Add(BannerType.SMART_BANNER, AdSize.SmartBanner);
 				return map;
 			}
 		}
