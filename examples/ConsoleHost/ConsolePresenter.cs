@@ -248,7 +248,7 @@ namespace ConsoleHost
         {
             var model = Unwrap(item);
             var values = model.GetType().GetProperties()
-                .Where(p => IsSimple(p.PropertyType) && p.GetIndexParameters().Length == 0 && p.Name != "StickerState")
+                .Where(p => IsSimple(p.PropertyType) && p.GetIndexParameters().Length == 0 && p.Name != "StickerState" && p.Name != "BusyState" && p.Name != "IsBusy")
                 .OrderBy(p => p.Name == "Title" || p.Name == "Name" ? 0 : 1)
                 .Select(p => new { p.Name, Value = p.GetValue(model) })
                 .Where(p => p.Value != null && p.Value.ToString() != string.Empty)
