@@ -27,7 +27,8 @@ namespace ConsoleHost
         public void Show(IMvxViewModel viewModel)
         {
             var screen = (ViewModelBase)viewModel;
-            Current?.OnPause();
+            if (Current != null)
+                Screen(Current).ForEach(vm => vm.OnPause());
             _screens.Add(screen);
 
             // The road container shows the Info, Road Work and Favorites tabs for its road, as

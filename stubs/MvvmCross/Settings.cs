@@ -65,9 +65,9 @@ namespace Cheesebaron.MvxPlugins.Settings
         {
             lock (this)
             {
-                return File.Exists(_path)
-                    ? JsonConvert.DeserializeObject<Dictionary<string, string>>(File.ReadAllText(_path))
-                    : new Dictionary<string, string>();
+                // A missing or empty file holds no values.
+                return (File.Exists(_path) ? JsonConvert.DeserializeObject<Dictionary<string, string>>(File.ReadAllText(_path)) : null)
+                    ?? new Dictionary<string, string>();
             }
         }
     }

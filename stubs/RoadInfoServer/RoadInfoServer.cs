@@ -39,20 +39,14 @@ namespace RoadInfoServer
         {
             if (listener != null) return BaseAddress;
             data = JsonNode.Parse(File.ReadAllText(dataPath));
-            for (var attempt = 1; ; attempt++)
-            {
-                var probe = new TcpListener(IPAddress.Loopback, 0);
-                probe.Start();
-                var port = ((IPEndPoint)probe.LocalEndpoint).Port;
-                probe.Stop();
-                var candidate = new HttpListener();
-                candidate.Prefixes.Add($"http://127.0.0.1:{port}/");
-                try { candidate.Start(); }
-                catch (HttpListenerException) when (attempt < 5) { candidate.Close(); continue; } // port taken meanwhile
-                listener = candidate;
-                BaseAddress = new Uri($"http://127.0.0.1:{port}/");
-                break;
-            }
+            var probe = new TcpListener(IPAddress.Loopback, 0);
+            probe.Start();
+            var port = ((IPEndPoint)probe.LocalEndpoint).Port;
+            probe.Stop();
+            listener = new HttpListener();
+            listener.Prefixes.Add($"http://127.0.0.1:{port}/");
+            listener.Start();
+            BaseAddress = new Uri($"http://127.0.0.1:{port}/");
             var running = listener;
             loop = Task.Run(() => Serve(running));
             return BaseAddress;

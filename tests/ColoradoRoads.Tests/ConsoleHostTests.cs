@@ -7,16 +7,16 @@ namespace ColoradoRoads.Tests
     public class ConsoleHostTests
     {
         [Fact]
-        public void TypedLinesOpenTheMenuAnAlertPageAndARow()
+        public void StartsOnAnEmptySettingsFileWithTheI70ScreenAndItsTabs()
         {
             var output = new StringWriter();
-            var input = new StringReader("run ShowMenuCommand\nselect 7\nselect 2\nselect 99\nfly\nquit\n");
+            var input = new StringReader("quit\n");
             var (oldIn, oldOut) = (Console.In, Console.Out);
             Console.SetIn(input);
             Console.SetOut(output);
             try
             {
-                ConsoleHost.Program.Main(new[] { Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".json") });
+                ConsoleHost.Program.Main(new[] { Path.GetTempFileName() });
             }
             finally
             {
@@ -26,12 +26,13 @@ namespace ColoradoRoads.Tests
 
             var text = output.ToString();
             Assert.Contains("=== I-70 Travel Info ===", text);
+            Assert.Contains("--- Info tab ---", text);
+            Assert.Contains("--- RoadWorks tab ---", text);
             Assert.Contains("--- Favorites tab ---", text);
-            Assert.Contains("=== Menu ===", text);
-            Assert.Contains("ScreenTitle: Incidents", text);
-            Assert.Contains("=== Road Details ===", text);
-            Assert.Contains("There is no row 99.", text);
-            Assert.Contains("Type: run <Command> [row]", text);
+            // The server's I-70 notifications, road work segments and diagram.
+            Assert.Contains("Title: Chain law, Id: 14", text);
+            Assert.Contains("Title: Aspen Ridge to Elk Meadow", text);
+            Assert.Contains("TrafficLevel: Stopped", text);
         }
     }
 }

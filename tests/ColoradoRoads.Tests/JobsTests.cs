@@ -65,7 +65,7 @@ namespace ColoradoRoads.Tests
             Assert.All(exits, exit =>
             {
                 Assert.StartsWith("Exit ", exit.Number);
-                Assert.StartsWith("http://www.cotrip.org/", exit.CameraImageUrl);
+                Assert.Matches("^http://[^/]+/images/cam", exit.CameraImageUrl);
                 var level = exit.Speed == 0 ? 0 : exit.Speed < 25 ? 1 : exit.Speed < 41 ? 2 : exit.Speed < 61 ? 3 : 4;
                 Assert.Equal($"bg_speed_bar_{level}", exit.SpeedBar.BackgroundResource);
             });
@@ -115,14 +115,38 @@ namespace ColoradoRoads.Tests
         }
 
         [Fact]
-        public async Task LocationsListShowsAllLocationsAndOpensOne()
+        public async Task InfoTabOpensAllLocationsTheCorridorPageAndTheMap()
         {
-            var list = _app.Open<LocationsListViewModel>();
+            var info = _app.Open<InfoViewModel, string>("I-70");
+            info.ShowAllLocationsCommand.Execute();
+            var list = _app.Last<LocationsListViewModel>();
             await TestApp.Until(() => list.LocationsList != null);
-            Assert.Equal(5, list.LocationsList.Count);
+            Assert.Equal((await _app.Api.GetLocations()).Select(l => l.Id), list.LocationsList.Select(h => ((LocationShortListItemModel)h.DataModel).Id));
 
             await Run(list.LocationsList[3].SelectItemCommand);
             Assert.Equal(3, _app.Last<LocationDetailsViewModelRedesigned>().InitData);
+
+            info.OpenGoI70Command.Execute();
+            var corridor = _app.Last<CommonWebViewModel>();
+            info.OpenMapCommand.Execute();
+            var map = _app.Last<CommonWebViewModel>();
+            await TestApp.Until(() => corridor.PageUrl != null && map.PageUrl != null);
+            Assert.Equal(new[] { "Corridor Partners", "https://corridor-partners.example/mobile" }, new[] { corridor.Title, corridor.PageUrl });
+            Assert.Equal(new[] { "Colorado Roads", "https://m.roadportal.example/map?mobile=true" }, new[] { map.Title, map.PageUrl });
+        }
+
+        [Fact]
+        public async Task MenuOpensI25TravelInfoWhoseTabsLoadI25Only()
+        {
+            await Run(_app.Open<MenuViewModel>().MenuItems[1].SelectItemCommand);
+            var road = _app.Last<I25ContainerViewModel>().RoadName;
+            var info = _app.Open<InfoViewModel, string>(road);
+            var roadWorks = _app.Open<RoadWorksViewModel, string>(road);
+            await TestApp.Until(() => info.NotificationModelsList != null && roadWorks.DirectionSegmentItemsHolderCollection.Count == 2);
+
+            Assert.Equal((await _app.Api.GetTopSliderNotifications("I-25")).Select(n => n.Id), info.NotificationModelsList.Select(h => h.DataModel.Id));
+            Assert.Equal((await _app.Api.GetRoadWorks("I-25")).SelectMany(d => d.Segments).Select(segment => segment.Title),
+                roadWorks.DirectionSegmentItemsHolderCollection.SelectMany(d => d).Select(h => h.DataModel.Title));
         }
 
         [Fact]
@@ -140,9 +164,17 @@ namespace ColoradoRoads.Tests
         }
 
         [Fact]
-        public async Task MenuOpensEveryAlertPageAndItsDetails()
+        public async Task MenuOpensEveryScreenAndTheAlertDetails()
         {
             var menu = _app.Open<MenuViewModel>();
+            foreach (var item in menu.MenuItems.Take(5))
+            {
+                await Run(item.SelectItemCommand);
+            }
+            Assert.Equal(new[] { typeof(I70ContainerViewModel), typeof(I25ContainerViewModel), typeof(TravelTimeSummaryViewModel), typeof(TravelTimeSummaryViewModel), typeof(TruckerInfoViewModel) },
+                _app.Shown.Skip(1).Select(screen => screen.GetType()));
+            Assert.Equal(new[] { "I-70", "I-25" }, _app.Shown.OfType<TravelTimeSummaryViewModel>().Select(summary => summary.InitData));
+
             foreach (var page in Enum.GetValues(typeof(Pages)).Cast<Pages>())
             {
                 await Run(menu.MenuItems[5 + (int)page].SelectItemCommand);

@@ -15,7 +15,7 @@ namespace ColoradoRoads.New
 
         public RoadCondition(Func<RoadConditionNotification, bool> predicat, Tuple<string, string[], string[]> colors)
         {
-            _predicat = predicat ?? (model => false);
+            _predicat = predicat;
             Colors = colors;
         }
 

@@ -35,7 +35,7 @@ namespace ColoradoRoads.ViewModels
         protected override async Task ObtainAndPrepareDataAsync()
         {
              var favoritesResult = await _serverApiService.Value.GetLocations();
-            // Each favourite gets a select command that opens its details by Id. The item must be
+            // Each location gets a select command that opens its details by Id. The item must be
             // a LocationShortListItemModel.
             LocationsList = favoritesResult.Select(item => new BehaviorItemHolder<IBannerMarker>(item)
             {
