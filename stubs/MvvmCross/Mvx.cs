@@ -97,15 +97,31 @@ namespace MvvmCross.Platform.IoC
         public static IEnumerable<Type> EndingWith(this IEnumerable<Type> types, string endingWith)
             => types.Where(t => t.Name.EndsWith(endingWith, StringComparison.Ordinal));
 
-        public static IEnumerable<KeyValuePair<Type, Type>> AsInterfaces(this IEnumerable<Type> types)
-            => types.SelectMany(t => t.GetInterfaces().Select(i => new KeyValuePair<Type, Type>(i, t)));
+        public static IEnumerable<ServiceTypeAndImplementationTypePair> AsInterfaces(this IEnumerable<Type> types)
+            => types.Select(t => new ServiceTypeAndImplementationTypePair(t.GetInterfaces().ToList(), t));
 
-        public static void RegisterAsMultiInstance(this IEnumerable<KeyValuePair<Type, Type>> pairs)
+        public static void RegisterAsDynamic(this IEnumerable<ServiceTypeAndImplementationTypePair> pairs)
         {
             foreach (var pair in pairs)
             {
-                Mvx.RegisterType(pair.Key, pair.Value);
+                pair.ServiceTypes.ForEach(serviceType => Mvx.RegisterType(serviceType, pair.ImplementationType));
             }
+        }
+
+        /// <summary>
+        /// A class and the interfaces it is registered under.
+        /// </summary>
+        public class ServiceTypeAndImplementationTypePair
+        {
+            public ServiceTypeAndImplementationTypePair(List<Type> serviceTypes, Type implementationType)
+            {
+                ServiceTypes = serviceTypes;
+                ImplementationType = implementationType;
+            }
+
+            public List<Type> ServiceTypes { get; }
+
+            public Type ImplementationType { get; }
         }
     }
 }

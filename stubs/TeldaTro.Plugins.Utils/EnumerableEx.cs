@@ -2,6 +2,7 @@
 // core and the Droid views call, written from those callers.
 using System;
 using System.Collections.Generic;
+using MvvmCross.Platform.IoC;
 
 namespace TeldaTro.Plugins.Utils
 {
@@ -42,6 +43,14 @@ namespace TeldaTro.Plugins.Utils
             }
 
             return result;
+        }
+
+        /// <summary>
+        /// Registers each class under its interfaces, a new instance for every resolve.
+        /// </summary>
+        public static void RegisterAsMultiInstance(this IEnumerable<MvxTypeExtensions.ServiceTypeAndImplementationTypePair> This)
+        {
+            This.RegisterAsDynamic();
         }
     }
 }
