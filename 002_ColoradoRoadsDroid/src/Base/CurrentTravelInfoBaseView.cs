@@ -23,7 +23,7 @@ namespace ColoradoRoads.Droid.Base
 	public abstract class CurrentTravelInfoBaseView<TViewModel> : BaseActivity<TViewModel>,IFragmentCreated where TViewModel: CurrentTravelInfoBaseViewModel
 	{
 		ViewPager _viewPager;
-        MvxFragmentPagerAdapter _adapter;
+        MvxCachingFragmentStatePagerAdapter _adapter;
 
 		protected override int LayoutId()
 		{
@@ -48,15 +48,15 @@ namespace ColoradoRoads.Droid.Base
 		/// </summary>
 		protected sealed override void InitObjects()
 		{
-			var fragmentInfos = new List<MvxFragmentPagerAdapter.FragmentInfo>();
+			var fragmentInfos = new List<MvxCachingFragmentStatePagerAdapter.FragmentInfo>();
 			// Each entry pairs a tab title with its fragment type and view model type.
 			// Each tab's view model is initialised with the container's road name.
-			fragmentInfos.Add(new MvxFragmentPagerAdapter.FragmentInfo("INFO", typeof(InfoViewFragment), typeof(InfoViewModel), new InitParameter<string>(ViewModel.RoadName)));
-			fragmentInfos.Add(new MvxFragmentPagerAdapter.FragmentInfo("ROAD WORK", typeof(RoadWorksViewFragment), typeof(RoadWorksViewModel), new InitParameter<string>(ViewModel.RoadName)));
-			fragmentInfos.Add(new MvxFragmentPagerAdapter.FragmentInfo("FAVORITES", typeof(FavoritesViewFragment), typeof(FavoritesViewModel), new InitParameter<string>(ViewModel.RoadName)));
+			fragmentInfos.Add(new MvxCachingFragmentStatePagerAdapter.FragmentInfo("INFO", typeof(InfoViewFragment), typeof(InfoViewModel), new InitParameter<string>(ViewModel.RoadName)));
+			fragmentInfos.Add(new MvxCachingFragmentStatePagerAdapter.FragmentInfo("ROAD WORK", typeof(RoadWorksViewFragment), typeof(RoadWorksViewModel), new InitParameter<string>(ViewModel.RoadName)));
+			fragmentInfos.Add(new MvxCachingFragmentStatePagerAdapter.FragmentInfo("FAVORITES", typeof(FavoritesViewFragment), typeof(FavoritesViewModel), new InitParameter<string>(ViewModel.RoadName)));
 
 			_viewPager = FindViewById<ViewPager>(Resource.Id.pager);
-            _adapter = new MvxFragmentPagerAdapter(this, SupportFragmentManager, fragmentInfos);
+            _adapter = new MvxCachingFragmentStatePagerAdapter(this, SupportFragmentManager, fragmentInfos);
             // The adapter must be attached before SetupWithViewPager, which builds tabs from its
             // page titles.
             _viewPager.Adapter = _adapter;

@@ -109,14 +109,14 @@ namespace ColoradoRoads.Droid.I70
                 title.TextFormatted = TextUtil.FromHtml(holder.DataModel.Title);
                 // ColorsForSlider must hold at least three entries: index 0 is the card
                 // background, 1 the title and 2 the summary.
-                title.SetTextColor(color.ToNative(holder.DataModel.ColorsForSlider[1]));
+                title.SetTextColor((Android.Graphics.Color)color.ToNative(holder.DataModel.ColorsForSlider[1]));
        
                 //summary
                 summary.TextFormatted = TextUtil.FromHtml(holder.DataModel.Description);
-                summary.SetTextColor(color.ToNative(holder.DataModel.ColorsForSlider[2]));
+                summary.SetTextColor((Android.Graphics.Color)color.ToNative(holder.DataModel.ColorsForSlider[2]));
 
                 // background
-                view.SetCardBackgroundColor(color.ToNative(holder.DataModel.ColorsForSlider[0]));
+                view.SetCardBackgroundColor((Android.Graphics.Color)color.ToNative(holder.DataModel.ColorsForSlider[0]));
             }
 
             // The subscription is kept in _subscriptions so the weak click handler stays alive as
