@@ -186,13 +186,10 @@ namespace ConsoleHost
             Console.WriteLine();
             Console.WriteLine($"=== {screen.Title ?? screen.GetType().Name} ===");
             PrintProperties(screen);
-            if (_tabs.ContainsKey(screen))
+            foreach (var tab in parts.Skip(1))
             {
-                foreach (var tab in _tabs[screen])
-                {
-                    Console.WriteLine($"--- {tab.GetType().Name.Replace("ViewModel", string.Empty)} tab ---");
-                    PrintProperties(tab);
-                }
+                Console.WriteLine($"--- {tab.GetType().Name.Replace("ViewModel", string.Empty)} tab ---");
+                PrintProperties(tab);
             }
 
             Console.WriteLine("Commands: " + string.Join(", ", parts.SelectMany(Commands).Select(pair => pair.Key).Distinct()));

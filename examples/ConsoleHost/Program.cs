@@ -29,23 +29,13 @@ namespace ConsoleHost
                 var settings = new FileSettings(args.Length > 0 ? args[0] : Path.Combine(AppContext.BaseDirectory, "settings.json"));
                 settings.AddOrUpdateValue(RestApiService.BaseAddressKey, server.Start().ToString());
 
-                MvxSimpleIoCContainer.Initialize();
                 var platform = new ConsolePlatform();
                 var presenter = new ConsolePresenter();
                 var messenger = new MvxMessengerHub();
-                Mvx.RegisterSingleton<ISettings>(settings);
-                Mvx.RegisterSingleton<IPlatform>(platform);
-                Mvx.RegisterSingleton<IInsightsService>(platform);
+                Wire(settings, platform, platform, presenter, messenger);
                 Mvx.RegisterSingleton<IMvxMainThreadDispatcher>(platform);
-                Mvx.RegisterSingleton<IMvxMessenger>(messenger);
-                Mvx.RegisterSingleton<IMvxViewPresenter>(presenter);
                 messenger.Subscribe<ShowImageModallyMessage>(message => Console.WriteLine($"[image] {message.Sender}"));
                 messenger.Subscribe<ShowVideoModallyMessage>(message => Console.WriteLine($"[video] {message.Sender}"));
-
-                var app = new App();
-                Mvx.RegisterSingleton<IMvxViewModelLocatorCollection>(app);
-                Mvx.LazyConstructAndRegisterSingleton<IMvxViewModelLoader, MvxViewModelLoader>();
-                app.Initialize();
                 Mvx.Resolve<IMvxAppStart>().Start();
 
                 string line;
@@ -55,6 +45,23 @@ namespace ConsoleHost
             }
 
             return 0;
+        }
+
+        /// <summary>
+        /// Registers the services the host gives the core, then creates and initializes the app.
+        /// </summary>
+        public static void Wire(ISettings settings, IPlatform platform, IInsightsService insights, IMvxViewPresenter presenter, IMvxMessenger messenger)
+        {
+            MvxSimpleIoCContainer.Initialize();
+            Mvx.RegisterSingleton(settings);
+            Mvx.RegisterSingleton(platform);
+            Mvx.RegisterSingleton(insights);
+            Mvx.RegisterSingleton(messenger);
+            Mvx.RegisterSingleton(presenter);
+            var app = new App();
+            Mvx.RegisterSingleton<IMvxViewModelLocatorCollection>(app);
+            Mvx.LazyConstructAndRegisterSingleton<IMvxViewModelLoader, MvxViewModelLoader>();
+            app.Initialize();
         }
     }
 }

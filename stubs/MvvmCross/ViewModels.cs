@@ -113,24 +113,11 @@ namespace MvvmCross.Core.ViewModels
             var viewModel = (IMvxViewModel)Mvx.IocConstruct(viewModelType);
             foreach (var init in viewModelType.GetMethods().Where(m => m.Name == "Init"))
             {
-                init.Invoke(viewModel, init.GetParameters().Select(p => Read(parameterValues, p)).ToArray());
+                init.Invoke(viewModel, init.GetParameters().Select(p => parameterValues.TryGetValue(p.Name, out var text) ? text : null).ToArray<object>());
             }
 
             viewModel.Start();
             return viewModel;
-        }
-
-        private static object Read(IDictionary<string, string> parameterValues, ParameterInfo parameter)
-        {
-            string text;
-            if (!parameterValues.TryGetValue(parameter.Name, out text) || text == null)
-            {
-                return parameter.ParameterType.IsValueType ? Activator.CreateInstance(parameter.ParameterType) : null;
-            }
-
-            return parameter.ParameterType.IsEnum
-                ? Enum.Parse(parameter.ParameterType, text)
-                : Convert.ChangeType(text, parameter.ParameterType, System.Globalization.CultureInfo.InvariantCulture);
         }
     }
 

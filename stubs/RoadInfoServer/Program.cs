@@ -1,6 +1,6 @@
 // Console start of the road-information server stand-in (RoadServer, in RoadInfoServer.cs): serves
-// road_data.json beside the program, or the data file named by the first argument, on 127.0.0.1 at
-// a free port, prints the base address, and runs until stdin closes or Ctrl+C.
+// road_data.json beside the program on 127.0.0.1 at a free port, prints the base address, and runs
+// until stdin closes or Ctrl+C.
 using System;
 using System.Threading;
 
@@ -10,7 +10,7 @@ namespace RoadInfoServer
     {
         public static int Main(string[] args)
         {
-            using var server = new RoadServer(args.Length > 0 ? args[0] : null);
+            using var server = new RoadServer();
             var baseAddress = server.Start();
             Console.WriteLine($"Road information stand-in listening on {baseAddress}");
 

@@ -1,14 +1,15 @@
 // Stand-in for the road-information web service, which cannot be had here. It serves the endpoints
-// that ColoradoRoads' RestApiService calls, from one data file (road_data.json), on 127.0.0.1 at a
-// port chosen at start. Every answer is computed from the request by a few generic rules:
+// that ColoradoRoads' view models request through RestApiService, from one data file
+// (road_data.json), on 127.0.0.1 at a port chosen at start. Every answer is computed from the
+// request by a few generic rules:
 //  - the path's segments walk the JSON tree from the root: on an object a segment is a property
 //    name (exact case), on an array it picks the element whose "Id" equals it;
 //  - on an array result, ?ids=a|b|c keeps the elements with those Ids, ?road=X those whose
-//    "RoadName" is X (a road no element has answers 404), ?category=X those whose "Categories"
-//    holds X;
-//  - anything not found answers 404; only GET is served.
+//    "RoadName" is X, ?category=X those whose "Categories" holds X;
+//  - anything not found answers 404.
 using System;
 using System.Collections.Generic;
+using System.Collections.Specialized;
 using System.IO;
 using System.Linq;
 using System.Net;
@@ -21,46 +22,39 @@ namespace RoadInfoServer
 {
     public class RoadServer : IDisposable
     {
-        private readonly string dataPath;
-        private readonly object gate = new object();
-        private JsonNode data;
-        private HttpListener listener;
-        private Task loop;
+        private readonly object _gate = new object();
+        private JsonNode _data;
+        private HttpListener _listener;
+        private Task _loop;
 
-        public RoadServer(string dataPath = null)
-        {
-            this.dataPath = dataPath ?? Path.Combine(AppContext.BaseDirectory, "road_data.json");
-        }
-
-        /// <summary>The base address while running (ends with '/'), otherwise null.</summary>
-        public Uri BaseAddress { get; private set; }
-
+        /// <summary>The base address, ending with '/'.</summary>
         public Uri Start()
         {
-            if (listener != null) return BaseAddress;
-            data = JsonNode.Parse(File.ReadAllText(dataPath));
+            _data = JsonNode.Parse(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "road_data.json")));
             var probe = new TcpListener(IPAddress.Loopback, 0);
             probe.Start();
             var port = ((IPEndPoint)probe.LocalEndpoint).Port;
             probe.Stop();
-            listener = new HttpListener();
-            listener.Prefixes.Add($"http://127.0.0.1:{port}/");
-            listener.Start();
-            BaseAddress = new Uri($"http://127.0.0.1:{port}/");
-            var running = listener;
-            loop = Task.Run(() => Serve(running));
-            return BaseAddress;
+            var baseAddress = new Uri($"http://127.0.0.1:{port}/");
+            _listener = new HttpListener();
+            _listener.Prefixes.Add(baseAddress.ToString());
+            _listener.Start();
+            var running = _listener;
+            _loop = Task.Run(() => Serve(running));
+            return baseAddress;
         }
 
         public void Stop()
         {
-            var running = listener;
-            if (running == null) return;
-            listener = null;
-            BaseAddress = null;
-            running.Stop();
+            var running = _listener;
+            if (running == null)
+            {
+                return;
+            }
+
+            _listener = null;
             running.Close();
-            try { loop?.Wait(TimeSpan.FromSeconds(5)); } catch (AggregateException) { }
+            _loop.Wait(TimeSpan.FromSeconds(5));
         }
 
         public void Dispose() => Stop();
@@ -81,7 +75,11 @@ namespace RoadInfoServer
             try
             {
                 string body;
-                lock (gate) body = context.Request.HttpMethod == "GET" ? Find(context.Request.RawUrl) : null;
+                lock (_gate)
+                {
+                    body = Find(context.Request.Url.AbsolutePath, context.Request.QueryString);
+                }
+
                 context.Response.StatusCode = body == null ? 404 : 200;
                 var bytes = Encoding.UTF8.GetBytes(body ?? "{\"Message\":\"Not found\"}");
                 context.Response.ContentType = "application/json";
@@ -92,12 +90,11 @@ namespace RoadInfoServer
             catch (Exception) { context.Response.Abort(); } // the client went away, or we stopped
         }
 
-        /// <summary>The JSON answer for a raw request URL ("/path?query"), or null for 404.</summary>
-        private string Find(string rawUrl)
+        /// <summary>The JSON answer for a request's path and query, or null for 404.</summary>
+        private string Find(string path, NameValueCollection query)
         {
-            var parts = (rawUrl ?? "").Split('?', 2);
-            var node = data;
-            foreach (var segment in parts[0].Split('/', StringSplitOptions.RemoveEmptyEntries).Select(Uri.UnescapeDataString))
+            var node = _data;
+            foreach (var segment in path.Split('/', StringSplitOptions.RemoveEmptyEntries).Select(Uri.UnescapeDataString))
             {
                 node = node switch
                 {
@@ -105,31 +102,28 @@ namespace RoadInfoServer
                     JsonArray array => array.FirstOrDefault(item => IdOf(item) == segment),
                     _ => null,
                 };
-                if (node == null) return null;
+                if (node == null)
+                {
+                    return null;
+                }
             }
-            if (node is not JsonArray list) return node.ToJsonString();
+            if (node is not JsonArray list)
+            {
+                return node.ToJsonString();
+            }
 
             IEnumerable<JsonNode> items = list;
-            foreach (var pair in parts.Length > 1 ? parts[1].Split('&', StringSplitOptions.RemoveEmptyEntries) : new string[0])
+            if (query["ids"] is string ids)
             {
-                var kv = pair.Split('=', 2);
-                var key = Uri.UnescapeDataString(kv[0]);
-                var value = kv.Length > 1 ? Uri.UnescapeDataString(kv[1].Replace('+', ' ')) : "";
-                if (value == "") continue; // an empty filter keeps everything
-                if (key == "ids")
-                {
-                    var ids = value.Split('|');
-                    items = items.Where(item => ids.Contains(IdOf(item)));
-                }
-                else if (key == "road")
-                {
-                    items = items.Where(item => Text(item?["RoadName"]) == value).ToList();
-                    if (!items.Any()) return null;
-                }
-                else if (key == "category")
-                {
-                    items = items.Where(item => item?["Categories"] is JsonArray cats && cats.Any(c => Text(c) == value));
-                }
+                items = items.Where(item => ids.Split('|').Contains(IdOf(item)));
+            }
+            if (query["road"] is string road)
+            {
+                items = items.Where(item => Text(item?["RoadName"]) == road);
+            }
+            if (query["category"] is string category)
+            {
+                items = items.Where(item => item?["Categories"] is JsonArray cats && cats.Any(c => Text(c) == category));
             }
             return "[" + string.Join(",", items.Select(item => item?.ToJsonString() ?? "null")) + "]";
         }

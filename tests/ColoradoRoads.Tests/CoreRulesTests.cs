@@ -8,7 +8,6 @@ using System.Threading.Tasks;
 using Cheesebaron.MvxPlugins.Settings;
 using ColoradoRoads.Api;
 using ColoradoRoads.Api.New;
-using ColoradoRoads.Api.Redesigned;
 using ColoradoRoads.Converters;
 using ColoradoRoads.Helpers;
 using ColoradoRoads.Implementations;

@@ -60,8 +60,9 @@ namespace ColoradoRoads.Tests
             var roadWorks = _app.Open<RoadWorksViewModel, string>("I-70");
             await TestApp.Until(() => !roadWorks.IsBusy && roadWorks.DirectionSegmentItemsHolderCollection.Count == 2);
 
-            var exits = roadWorks.DirectionSegmentItemsHolderCollection.SelectMany(d => d).SelectMany(h => h.DataModel.Items).OfType<I70.ExitSticker>().ToList();
-            Assert.Contains(roadWorks.DirectionSegmentItemsHolderCollection.SelectMany(d => d).SelectMany(h => h.DataModel.Items), s => s is I70.AlertSticker);
+            var stickers = roadWorks.DirectionSegmentItemsHolderCollection.SelectMany(d => d).SelectMany(h => h.DataModel.Items).ToList();
+            var exits = stickers.OfType<I70.ExitSticker>().ToList();
+            Assert.Contains(stickers, s => s is I70.AlertSticker);
             Assert.All(exits, exit =>
             {
                 Assert.StartsWith("Exit ", exit.Number);
@@ -177,11 +178,12 @@ namespace ColoradoRoads.Tests
 
             foreach (var page in Enum.GetValues(typeof(Pages)).Cast<Pages>())
             {
-                await Run(menu.MenuItems[5 + (int)page].SelectItemCommand);
+                var item = menu.MenuItems[5 + (int)page];
+                await Run(item.SelectItemCommand);
                 var alerts = _app.Last<AlertsListCommonViewModel>();
                 await TestApp.Until(() => !alerts.IsBusy && alerts.ListSource != null);
                 Assert.True(alerts.ListSource.Count >= 2, page.ToString());
-                Assert.Equal(menu.MenuItems[5 + (int)page].DataModel.Description, alerts.ScreenTitle);
+                Assert.Equal(item.DataModel.Description, alerts.ScreenTitle);
 
                 var shown = _app.Shown.Count;
                 await Run(alerts.ListSource[0].SelectItemCommand);

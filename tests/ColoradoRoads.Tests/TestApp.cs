@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Threading;
 using System.Threading.Tasks;
 using Cheesebaron.MvxPlugins.Settings;
 using Cheesebaron.MvxPlugins.Settings.Interfaces;
@@ -10,7 +9,6 @@ using ColoradoRoads.Platform;
 using ColoradoRoads.ViewModels;
 using MvvmCross.Core.ViewModels;
 using MvvmCross.Platform;
-using MvvmCross.Platform.IoC;
 using MvvmCross.Plugins.Messenger;
 using RoadInfoServer;
 using Xunit;
@@ -32,16 +30,7 @@ namespace ColoradoRoads.Tests
         public TestApp()
         {
             Settings.AddOrUpdateValue(RestApiService.BaseAddressKey, Server.Start().ToString());
-            MvxSimpleIoCContainer.Initialize();
-            Mvx.RegisterSingleton(Settings);
-            Mvx.RegisterSingleton<IPlatform>(this);
-            Mvx.RegisterSingleton<IInsightsService>(this);
-            Mvx.RegisterSingleton<IMvxViewPresenter>(this);
-            Mvx.RegisterSingleton<IMvxMessenger>(new MvxMessengerHub());
-            var app = new App();
-            Mvx.RegisterSingleton<IMvxViewModelLocatorCollection>(app);
-            Mvx.LazyConstructAndRegisterSingleton<IMvxViewModelLoader, MvxViewModelLoader>();
-            app.Initialize();
+            ConsoleHost.Program.Wire(Settings, this, this, this, new MvxMessengerHub());
         }
 
         public IRestApiService Api => Mvx.Resolve<IRestApiService>();

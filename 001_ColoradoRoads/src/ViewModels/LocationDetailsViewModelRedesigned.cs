@@ -1,8 +1,8 @@
 using System.Threading.Tasks;
 using ColoradoRoads.Api;
-using LocationDetailsModel = ColoradoRoads.Api.Redesigned.LocationDetailsModel;
 using MvvmCross.Core.ViewModels;
 using MvvmCross.Plugins.Json;
+using LocationDetailsModel = ColoradoRoads.Api.Redesigned.LocationDetailsModel;
 
 namespace ColoradoRoads.ViewModels
 {

@@ -8,7 +8,7 @@ namespace ColoradoRoads.Droid.Activities
 	/// Launcher: shows a plain screen while MvvmCross starts; the app start then opens the first
 	/// screen.
 	/// </summary>
-	[Activity(MainLauncher = true, NoHistory = true, Theme = "@style/AppTheme", ScreenOrientation = ScreenOrientation.Portrait)]
+	[Activity(MainLauncher = true, NoHistory = true, ScreenOrientation = ScreenOrientation.Portrait)]
 	public class SplashScreen : MvxSplashScreenActivity
 	{
 		public SplashScreen() : base(Resource.Layout.SplashScreen)

@@ -8,6 +8,7 @@ using ColoradoRoads.Models;
 using ColoradoRoads.New;
 using ColoradoRoads.ViewModels.I70;
 using MvvmCross.Binding.Droid.Views;
+using MvvmCross.Platform;
 using MvvmCross.Platform.Core;
 
 namespace ColoradoRoads.Droid.Adapters
@@ -49,7 +50,7 @@ namespace ColoradoRoads.Droid.Adapters
         {
             // The collection may change on a worker thread; the list is only touched on the UI
             // thread.
-            MvvmCross.Platform.Mvx.Resolve<IMvxMainThreadDispatcher>().RequestMainThreadAction(() => SetItemsSource(sender as System.Collections.IEnumerable));
+            Mvx.Resolve<IMvxMainThreadDispatcher>().RequestMainThreadAction(() => SetItemsSource(sender as System.Collections.IEnumerable));
         }
 
         public override View GetGroupView(int groupPosition, bool isExpanded, View convertView, ViewGroup parent)

@@ -15,8 +15,7 @@ namespace ColoradoRoads.Droid.ServicesImpl
     {
         public void ShowToast(string message)
         {
-            // A toast needs the main looper, and callers may be on any thread.
-            new Handler(Looper.MainLooper).Post(() => Toast.MakeText(Application.Context, message, ToastLength.Short).Show());
+            Toast.MakeText(Application.Context, message, ToastLength.Short).Show();
         }
 
         public string AppVersion => Application.Context.PackageManager.GetPackageInfo(Application.Context.PackageName, 0).VersionName;

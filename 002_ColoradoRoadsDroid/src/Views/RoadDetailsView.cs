@@ -35,9 +35,7 @@ namespace ColoradoRoads.Droid.Views
             {
                 if (e.Action == MotionEventActions.Up)
                 {
-                    var x = (int)e.GetX() - widget.TotalPaddingLeft + widget.ScrollX;
-                    var y = (int)e.GetY() - widget.TotalPaddingTop + widget.ScrollY;
-                    var offset = widget.Layout.GetOffsetForHorizontal(widget.Layout.GetLineForVertical(y), x);
+                    var offset = widget.GetOffsetForPosition(e.GetX(), e.GetY());
                     var link = buffer.GetSpans(offset, offset, Java.Lang.Class.FromType(typeof(URLSpan))).Select(span => span.JavaCast<URLSpan>()).FirstOrDefault();
                     if (link != null)
                     {
