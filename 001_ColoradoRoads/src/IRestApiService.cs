@@ -78,7 +78,7 @@ namespace ColoradoRoads
 
         Task<List<RoadConditionNotification>> GetRampClosuresEventsAsync();
 
-        Task<List<RoadConditionNotification>> GetWeatherClosuresEventsAsync();
+        Task<List<RoadConditionNotification>> GetMajorEventsAsync();
 
         Task<List<CameraListItemModel>> GetCameraEventsAsync();
     }

@@ -96,7 +96,7 @@ namespace ColoradoRoads
 
         public Task<List<RoadConditionNotification>> GetRampClosuresEventsAsync() => GetNotifications("rampclosures");
 
-        public Task<List<RoadConditionNotification>> GetWeatherClosuresEventsAsync() => GetNotifications("weatherclosures");
+        public Task<List<RoadConditionNotification>> GetMajorEventsAsync() => GetNotifications("majorevents");
 
         public Task<List<CameraListItemModel>> GetCameraEventsAsync() => Get<List<CameraListItemModel>>("notifications?category=cameras");
 

@@ -107,8 +107,6 @@ namespace ColoradoRoads.Tests
             Assert.True(details.IsFavorite);
             Assert.Equal("2", _app.Settings.GetValue<string>("FavLocationIds"));
 
-            // History loads in an async void override that a failed load would crash, so the test
-            // waits for it before the server stops.
             await details.ShowHistoryCommand.ExecuteAsync();
             var history = _app.Last<HistoricalViewModel>();
             await TestApp.Until(() => history.ChartModel != null);
@@ -184,6 +182,8 @@ namespace ColoradoRoads.Tests
                 await TestApp.Until(() => !alerts.IsBusy && alerts.ListSource != null);
                 Assert.True(alerts.ListSource.Count >= 2, page.ToString());
                 Assert.Equal(item.DataModel.Description, alerts.ScreenTitle);
+                if (page == Pages.MajorEvents)
+                    Assert.All(alerts.ListSource, holder => Assert.Equal("Planned Event", ((RoadConditionNotification)holder.DataModel).Type));
 
                 var shown = _app.Shown.Count;
                 await Run(alerts.ListSource[0].SelectItemCommand);
@@ -303,12 +303,17 @@ namespace ColoradoRoads.Tests
             Assert.IsType<HttpRequestException>(_app.Errors[0]);
             Assert.Single(_app.Toasts);
 
+            var history = _app.Open<HistoricalViewModel, int>(999);
+            await TestApp.Until(() => _app.Errors.Count == 2);
+            history.NextDayCommand.Execute();
+            Assert.Null(history.ChartModel);
+
             _app.Server.Dispose();
             var alerts = _app.Open<AlertsListCommonViewModel, int>((int)Pages.IncidentList);
-            await TestApp.Until(() => !alerts.IsBusy && _app.Errors.Count == 2);
+            await TestApp.Until(() => !alerts.IsBusy && _app.Errors.Count == 3);
             Assert.Null(alerts.ListSource);
             Assert.Equal("Incidents", alerts.ScreenTitle);
-            Assert.Equal(2, _app.Toasts.Count);
+            Assert.Equal(3, _app.Toasts.Count);
         }
     }
 }

@@ -79,7 +79,7 @@ namespace ColoradoRoads.Models
             where TModel : IBannerMarker
         {
             var list = await restApiCall().ConfigureAwait(false);
-            var newItems = (await list?.NormalizeList()).Cast<IBannerMarker>().ToList();
+            var newItems = (await list.NormalizeList()).Cast<IBannerMarker>().ToList();
 
             var bm = bannersModel?.Invoke() ?? new List<TModel>();
             var oldItems = bm.Cast<IBannerMarker>().ToList();

@@ -106,7 +106,7 @@ namespace ColoradoRoads.ViewModels
                 case (int)Pages.MajorEvents:
                     {
                         ScreenTitle = "Major Events";
-                        var roadNotification = await _serverApiService.Value.GetWeatherClosuresEventsAsync();
+                        var roadNotification = await _serverApiService.Value.GetMajorEventsAsync();
                         ListSource = roadNotification.Normalize((itemModel) =>
                         {
                             ShowViewModelWithParameters<RoadDetailsViewModel, Int32>(itemModel.Id);

@@ -163,6 +163,8 @@ namespace ColoradoRoads.ViewModels
             // reach the caller and goes to the synchronization context.
             _statisticModel =
                 await ServerCommandWrapper(_serverApiService.Value.GetHistoricalDetails, InitData);
+            // A failed load gives null: every property stays unset and the day commands do nothing.
+            if (_statisticModel == null) return;
 
             // The first day in StatisticByDay is treated as the current day, and _currentDayIndex
             // starts at 0 to match it.
@@ -199,6 +201,7 @@ namespace ColoradoRoads.ViewModels
 
         private void HandleCurrentDayCommand()
         {
+            if (_statisticModel == null) return;
             // Resets to the first day but keeps the selected direction.
             _currentDayIndex = 0;
             CurrentDay = _statisticModel.StatisticByDay.FirstOrDefault();
@@ -211,6 +214,7 @@ namespace ColoradoRoads.ViewModels
         /// </summary>
         private void HandlePrevDayCommand()
         {
+            if (_statisticModel == null) return;
             // A count of 0 would set the index to -1 here and the indexer would throw.
             if (_currentDayIndex < 1)
             {
@@ -230,6 +234,7 @@ namespace ColoradoRoads.ViewModels
         /// </summary>
         private void HandleNextDayCommand()
         {
+            if (_statisticModel == null) return;
             if (_currentDayIndex == (_statisticModel.StatisticByDay.Count - 1))
             {
                 _currentDayIndex = 0;
