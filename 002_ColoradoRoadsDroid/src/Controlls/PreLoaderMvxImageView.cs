@@ -86,9 +86,14 @@ namespace ColoradoRoads.Droid.Controlls
 
 		public bool OnResourceReady(Java.Lang.Object p0, Java.Lang.Object p1, ITarget p2, bool p3, bool p4)
 		{
-			// Only works when Glide supplies a GlideBitmapDrawable; any other type gives null
-			// here.
-			var bitmap = (p0 as GlideBitmapDrawable).Bitmap;
+			// Only a GlideBitmapDrawable is sized here; any other drawable, such as an animated
+			// GIF, is left to Glide to show as it is.
+			var bitmap = (p0 as GlideBitmapDrawable)?.Bitmap;
+			if (bitmap == null)
+			{
+				_progress.Visibility = ViewStates.Gone;
+				return false;
+			}
 			// Example: for an 800x400 bitmap with a width of 1000, the ratio is 2.0 and the height
 			// becomes 500.
 			var aspectRatio = (double) bitmap.Width / bitmap.Height;

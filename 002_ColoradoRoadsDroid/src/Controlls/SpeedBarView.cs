@@ -126,10 +126,10 @@ namespace ColoradoRoads.Droid.Controlls
 
 			_cornerPath.Reset();
 			_cornerPath.MoveTo(right2, Height / 2); //Move canvas to middle right
-			_cornerPath.LineTo((float)((right2 - left2) * 0.85), bot2); //draw line to 85% width, bottom
+			_cornerPath.LineTo((float)(left2 + (right2 - left2) * 0.85), bot2); //draw line to 85% width, bottom
 			_cornerPath.LineTo(left2, bot2); //line to lower left
 			_cornerPath.LineTo(left2, top2); //line to top left
-			_cornerPath.LineTo((float)((right2 - left2) * 0.85), top2); //line to 85% width, top
+			_cornerPath.LineTo((float)(left2 + (right2 - left2) * 0.85), top2); //line to 85% width, top
 			_cornerPath.Close();// finish line back to start
 		}
 

@@ -119,6 +119,10 @@ namespace ColoradoRoads.Droid.Controlls
 			var top = 0;
 			var viewHeight = MeasuredHeight * percent;
 
+			// Each layout pass rebuilds the shapes for the current size.
+			_rectangles.Clear();
+			_drawables.Clear();
+
 			RectF rectCorner = new RectF(GetX() - 13, top, Width - 3, top + viewHeight);
 			RectF rectTraffic = new RectF(GetX() + 3, top, Width + 13, top + viewHeight);
 
@@ -130,9 +134,11 @@ namespace ColoradoRoads.Droid.Controlls
 			}
 			else
 			{
-				// Pairs each segment with the next, so n segments give n-1 pairs and each inner
-				// segment appears in two pairs, producing duplicate drawables that OnDraw removes.
+				// Pairs each segment with the next, so n segments give n-1 pairs. Each pair draws its
+				// first segment and the blend; the last pair also draws its second segment.
 				var segmentPairs = segmentSource.Zip(segmentSource.Skip(1), Tuple.Create);
+				// Blend width towards the previous segment; the first segment has none.
+				float prevGradWeight = 0;
 				segmentPairs.ToList().ForEach((pair, i) =>
 			{
 				// Blend width is a third of the shorter segment, capped by _maxGradientWeight:
@@ -142,14 +148,16 @@ namespace ColoradoRoads.Droid.Controlls
 
 				var gradWeight = Math.Min(_maxGradientWeight, weight);
 
-				// The first segment keeps its real start; others are shortened by the blend width
-				// on both sides.
-				_drawables.Add(new SegmentDrawable(rectTraffic, pair.Item1.StartPercent + (i == 0 ? 0 : gradWeight), pair.Item1.EndPercent - gradWeight, Color.ParseColor(pair.Item1.GetHexColor())));
+				// The first segment keeps its real start; others are shortened on each side by the
+				// blend width towards that neighbour.
+				_drawables.Add(new SegmentDrawable(rectTraffic, pair.Item1.StartPercent + prevGradWeight, pair.Item1.EndPercent - gradWeight, Color.ParseColor(pair.Item1.GetHexColor())));
 
 				_drawables.Add(new GradientDrawable(rectTraffic, pair.Item1.EndPercent - gradWeight, pair.Item2.StartPercent + gradWeight, Color.ParseColor(pair.Item1.GetHexColor()), Color.ParseColor(pair.Item2.GetHexColor())));
 
 				// The last segment keeps its real end.
-				_drawables.Add(new SegmentDrawable(rectTraffic, pair.Item2.StartPercent + gradWeight, pair.Item2.EndPercent - (i == segmentPairs.Count() - 1 ? 0 : gradWeight), Color.ParseColor(pair.Item2.GetHexColor())));
+				if (i == segmentPairs.Count() - 1)
+					_drawables.Add(new SegmentDrawable(rectTraffic, pair.Item2.StartPercent + gradWeight, pair.Item2.EndPercent, Color.ParseColor(pair.Item2.GetHexColor())));
+				prevGradWeight = gradWeight;
 			});
 			}
 		}
@@ -158,8 +166,7 @@ namespace ColoradoRoads.Droid.Controlls
 		{
 			base.OnLayout(changed, left, top, right, bottom); // important!
 
-			// Layout can run repeatedly, each pass appending more drawables; duplicates are
-			// dropped by From/To in OnDraw.
+			// Layout can run repeatedly; each pass rebuilds the drawables for the new size.
 			if (_segmentsSource?.Any() ?? false)
 				PrepareSegment(_segmentsSource);
 		}

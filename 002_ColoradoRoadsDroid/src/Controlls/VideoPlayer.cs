@@ -13,7 +13,7 @@ namespace ColoradoRoads.Droid.Controlls
     /// Overlay that plays a video URL with a close button, a progress spinner while buffering, and
     /// raises Close when finished or dismissed.
     /// </summary>
-    public class VideoPlayer : RelativeLayout, View.IOnClickListener, MediaPlayer.IOnCompletionListener, MediaPlayer.IOnInfoListener
+    public class VideoPlayer : RelativeLayout, View.IOnClickListener, MediaPlayer.IOnCompletionListener, MediaPlayer.IOnInfoListener, MediaPlayer.IOnPreparedListener
     {
 		private VideoView _videoView;
 		private ImageButton _btnClose;
@@ -52,7 +52,7 @@ namespace ColoradoRoads.Droid.Controlls
             _videoView.SetOnCompletionListener(this);
             // Info events come from the MediaPlayer, which exists only once prepared, so the info
             // listener is attached there.
-            _videoView.Prepared += (sender, e) => { OnPrepared(sender as MediaPlayer); };
+            _videoView.SetOnPreparedListener(this);
             // No controller is shown; the close button is the only control.
             _videoView.SetMediaController(null);
         }
@@ -93,6 +93,7 @@ namespace ColoradoRoads.Droid.Controlls
 				_videoView.StopPlayback();
 				_videoView.SetOnCompletionListener(null);
                 _videoView.SetOnInfoListener(null);
+                _videoView.SetOnPreparedListener(null);
 				_videoView.Dispose();
                 _videoView = null;
 

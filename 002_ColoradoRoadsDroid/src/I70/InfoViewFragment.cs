@@ -81,7 +81,7 @@ namespace ColoradoRoads.Droid.I70
 
         /// <summary>
         /// Fills one inflated page from its notice. Any model that is not a BehaviorItemHolder of
-        /// RoadConditionNotification leaves the page unstyled.
+        /// RoadConditionNotification leaves the page unstyled, and a tap on it does nothing.
         /// </summary>
         void FillTopPager(View template, object model)
         {
@@ -123,7 +123,7 @@ namespace ColoradoRoads.Droid.I70
             // long as the fragment holds it.
             _subscriptions.Add(view.WeakSubscribe(nameof(view.Click), delegate 
             {
-                holder.SelectItemCommand.Execute(holder);
+                holder?.SelectItemCommand.Execute(holder);
             }));
             
         }
