@@ -31,9 +31,9 @@ namespace ColoradoRoads.CustomJsonConverters
             // Loads the whole object first so the Id can be checked before choosing a type.
             var jsonObject = JObject.Load(reader);
 
-            JToken token1 = jsonObject["Id"];
+            JToken idToken = jsonObject["Id"];
             // A positive Id means an alert. A missing, zero or negative Id means an exit label.
-            if (token1?.Value<int>() > 0)
+            if (idToken?.Value<int>() > 0)
             {
                 // Deserializes with the special resolver; going through this converter again would
                 // recurse without end.

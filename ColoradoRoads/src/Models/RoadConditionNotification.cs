@@ -6,7 +6,7 @@ using MvvmCross.Platform.UI;
 using MvvmCross.Plugins.Json;
 
 namespace ColoradoRoads.Models {
-	using BannerMarker = System.Tuple<string, string[], string[]>;
+	using IconAndColors = System.Tuple<string, string[], string[]>;
 
 	/// <summary>
 	/// Preserve keeps all members through linking.
@@ -19,7 +19,7 @@ namespace ColoradoRoads.Models {
         /// colours. It is never reset, so changing Type or Impact after the first lookup leaves the
         /// icon and colours as they were.
         /// </summary>
-        private BannerMarker currentColors;
+        private IconAndColors currentColors;
 
         public int Id { get; set; }
         public virtual string Title { get; set; }

@@ -73,9 +73,9 @@ namespace ColoradoRoads.ViewModels
 		#region Initiation
 
 		public FavoritesViewModel(
-			IFavoriteLocationsRepositoryFacade favoriteLocationsFacad )
+			IFavoriteLocationsRepositoryFacade favoriteLocationsFacade )
 		{
-			_favoriteLocationsFacade = favoriteLocationsFacad;
+			_favoriteLocationsFacade = favoriteLocationsFacade;
 
 			FavoriteLocationsList = new List<BehaviorItemHolder<LocationShortListItemModel>>();
 			// Takes a row index into the current list; an index past the end throws, since the

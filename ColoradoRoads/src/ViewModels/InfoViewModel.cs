@@ -30,7 +30,7 @@ namespace ColoradoRoads.ViewModels
         }
 
         [System.Diagnostics.DebuggerBrowsable(System.Diagnostics.DebuggerBrowsableState.Never)]
-        private List<BehaviorItemHolder<RoadConditionNotification>> rl;
+        private List<BehaviorItemHolder<RoadConditionNotification>> notificationModelsList;
 
         /// <summary>
         /// Slider items, each wrapping a notification together with the handler that opens its
@@ -38,18 +38,18 @@ namespace ColoradoRoads.ViewModels
         /// </summary>
         public List<BehaviorItemHolder<RoadConditionNotification>> NotificationModelsList
         {
-            get { return rl; }
+            get { return notificationModelsList; }
             set
             {
-                if (Equals(rl, value))
+                if (Equals(notificationModelsList, value))
                     return;
-                rl = value;
+                notificationModelsList = value;
                 RaisePropertyChanged(() => NotificationModelsList);
             }
         }
 
         [System.Diagnostics.DebuggerBrowsable(System.Diagnostics.DebuggerBrowsableState.Never)]
-        private List<TrafficSegment> rm;
+        private List<TrafficSegment> toTrafficDiagramModel;
 
         /// <summary>
         /// Merged forward-direction segments. Neighbours with equal traffic levels are joined into
@@ -57,195 +57,195 @@ namespace ColoradoRoads.ViewModels
         /// </summary>
         public List<TrafficSegment> ToTrafficDiagramModel
         {
-            get { return rm; }
+            get { return toTrafficDiagramModel; }
             set
             {
-                if (Equals(rm, value))
+                if (Equals(toTrafficDiagramModel, value))
                     return;
-                rm = value;
+                toTrafficDiagramModel = value;
                 RaisePropertyChanged(() => ToTrafficDiagramModel);
             }
         }
 
         [System.Diagnostics.DebuggerBrowsable(System.Diagnostics.DebuggerBrowsableState.Never)]
-        private List<TrafficSegment> rn;
+        private List<TrafficSegment> fromTrafficDiagramModel;
 
         /// <summary>
         /// Merged backward-direction segments, built the same way as the forward ones.
         /// </summary>
         public List<TrafficSegment> FromTrafficDiagramModel
         {
-            get { return rn; }
+            get { return fromTrafficDiagramModel; }
             set
             {
-                if (Equals(rn, value))
+                if (Equals(fromTrafficDiagramModel, value))
                     return;
-                rn = value;
+                fromTrafficDiagramModel = value;
                 RaisePropertyChanged(() => FromTrafficDiagramModel);
             }
         }
 
         [System.Diagnostics.DebuggerBrowsable(System.Diagnostics.DebuggerBrowsableState.Never)]
-        private List<Legend> ro;
+        private List<Legend> exitsModel;
 
         public List<Legend> ExitsModel
         {
-            get { return ro; }
+            get { return exitsModel; }
             set
             {
-                if (Equals(ro, value))
+                if (Equals(exitsModel, value))
                     return;
-                ro = value;
+                exitsModel = value;
                 RaisePropertyChanged(() => ExitsModel);
             }
         }
 
         [System.Diagnostics.DebuggerBrowsable(System.Diagnostics.DebuggerBrowsableState.Never)]
-        private string rp;
+        private string forwardTitle;
 
         public string ForwardTitle
         {
-            get { return rp; }
+            get { return forwardTitle; }
             set
             {
-                if (String.Equals(rp, value, StringComparison.Ordinal))
+                if (String.Equals(forwardTitle, value, StringComparison.Ordinal))
                     return;
-                rp = value;
+                forwardTitle = value;
                 RaisePropertyChanged(() => ForwardTitle);
             }
         }
 
         [System.Diagnostics.DebuggerBrowsable(System.Diagnostics.DebuggerBrowsableState.Never)]
-        private string rq;
+        private string backwardTitle;
 
         public string BackwardTitle
         {
-            get { return rq; }
+            get { return backwardTitle; }
             set
             {
-                if (String.Equals(rq, value, StringComparison.Ordinal))
+                if (String.Equals(backwardTitle, value, StringComparison.Ordinal))
                     return;
-                rq = value;
+                backwardTitle = value;
                 RaisePropertyChanged(() => BackwardTitle);
             }
         }
 
         [System.Diagnostics.DebuggerBrowsable(System.Diagnostics.DebuggerBrowsableState.Never)]
-        private List<object> rr;
+        private List<object> source;
 
         public List<object> Source
         {
-            get { return rr; }
+            get { return source; }
             set
             {
-                if (Equals(rr, value))
+                if (Equals(source, value))
                     return;
-                rr = value;
+                source = value;
                 RaisePropertyChanged(() => Source);
             }
         }
 
         [System.Diagnostics.DebuggerBrowsable(System.Diagnostics.DebuggerBrowsableState.Never)]
-        private IMvxCommand rs;
+        private IMvxCommand showAllLocationsCommand;
 
         public IMvxCommand ShowAllLocationsCommand
         {
-            get { return rs; }
+            get { return showAllLocationsCommand; }
             set
             {
-                if (Equals(rs, value))
+                if (Equals(showAllLocationsCommand, value))
                     return;
-                rs = value;
+                showAllLocationsCommand = value;
                 RaisePropertyChanged(() => ShowAllLocationsCommand);
             }
         }
 
         [System.Diagnostics.DebuggerBrowsable(System.Diagnostics.DebuggerBrowsableState.Never)]
-        private IMvxCommand rt;
+        private IMvxCommand openGoI70Command;
 
         public IMvxCommand OpenGoI70Command
         {
-            get { return rt; }
+            get { return openGoI70Command; }
             set
             {
-                if (Equals(rt, value))
+                if (Equals(openGoI70Command, value))
                     return;
-                rt = value;
+                openGoI70Command = value;
                 RaisePropertyChanged(() => OpenGoI70Command);
             }
         }
 
         [System.Diagnostics.DebuggerBrowsable(System.Diagnostics.DebuggerBrowsableState.Never)]
-        private IMvxCommand ru;
+        private IMvxCommand openMapCommand;
 
         public IMvxCommand OpenMapCommand
         {
-            get { return ru; }
+            get { return openMapCommand; }
             set
             {
-                if (Equals(ru, value))
+                if (Equals(openMapCommand, value))
                     return;
-                ru = value;
+                openMapCommand = value;
                 RaisePropertyChanged(() => OpenMapCommand);
             }
         }
 
         [System.Diagnostics.DebuggerBrowsable(System.Diagnostics.DebuggerBrowsableState.Never)]
-        private IMvxCommand rv;
+        private IMvxCommand topBannerClickCommand;
 
         public IMvxCommand TopBannerClickCommand
         {
-            get { return rv; }
+            get { return topBannerClickCommand; }
             set
             {
-                if (Equals(rv, value))
+                if (Equals(topBannerClickCommand, value))
                     return;
-                rv = value;
+                topBannerClickCommand = value;
                 RaisePropertyChanged(() => TopBannerClickCommand);
             }
         }
 
         [System.Diagnostics.DebuggerBrowsable(System.Diagnostics.DebuggerBrowsableState.Never)]
-        private string rw;
+        private string topBannerUrl;
 
         public string TopBannerUrl
         {
-            get { return rw; }
+            get { return topBannerUrl; }
             set
             {
-                if (String.Equals(rw, value, StringComparison.Ordinal))
+                if (String.Equals(topBannerUrl, value, StringComparison.Ordinal))
                     return;
-                rw = value;
+                topBannerUrl = value;
                 RaisePropertyChanged(() => TopBannerUrl);
             }
         }
 
         [System.Diagnostics.DebuggerBrowsable(System.Diagnostics.DebuggerBrowsableState.Never)]
-        private int rx;
+        private int topSliderSecondForWait;
 
         public int TopSliderSecondForWait
         {
-            get { return rx; }
+            get { return topSliderSecondForWait; }
             set
             {
-                if (rx == value)
+                if (topSliderSecondForWait == value)
                     return;
-                rx = value;
+                topSliderSecondForWait = value;
                 RaisePropertyChanged(() => TopSliderSecondForWait);
             }
         }
 
         [System.Diagnostics.DebuggerBrowsable(System.Diagnostics.DebuggerBrowsableState.Never)]
-        private int ry;
+        private int bottomSliderSecondForWait;
 
         public int BottomSliderSecondForWait
         {
-            get { return ry; }
+            get { return bottomSliderSecondForWait; }
             set
             {
-                if (ry == value)
+                if (bottomSliderSecondForWait == value)
                     return;
-                ry = value;
+                bottomSliderSecondForWait = value;
                 RaisePropertyChanged(() => BottomSliderSecondForWait);
             }
         }
@@ -419,7 +419,7 @@ namespace ColoradoRoads.ViewModels
             // minutes after resume, not immediately.
             timerHandle = Observable.Interval(TimeSpan.FromSeconds(120), Scheduler.Default)
                 .SubscribeOn(Scheduler.CurrentThread)
-                .Subscribe(can => ObtainAndPrepareData());
+                .Subscribe(tick => ObtainAndPrepareData());
         }
 
         /// <summary>

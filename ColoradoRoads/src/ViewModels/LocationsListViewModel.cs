@@ -34,16 +34,16 @@ namespace ColoradoRoads.ViewModels
 
         protected override async Task ObtainAndPrepareDataAsync()
         {
-             var favoritesResult = await _serverApiService.Value.GetLocations();
+             var locations = await _serverApiService.Value.GetLocations();
             // Each location gets a select command that opens its details by Id. The item must be
             // a LocationShortListItemModel.
-            LocationsList = favoritesResult.Select(item => new BehaviorItemHolder<IBannerMarker>(item)
+            LocationsList = locations.Select(item => new BehaviorItemHolder<IBannerMarker>(item)
             {
-                SelectItemCommand = new MvxAsyncCommand(() => HandleFavoritesSelectItemCommand(item as LocationShortListItemModel))
+                SelectItemCommand = new MvxAsyncCommand(() => HandleLocationSelectItemCommand(item as LocationShortListItemModel))
             }).ToList();
         }
 
-        private Task HandleFavoritesSelectItemCommand(LocationShortListItemModel item)
+        private Task HandleLocationSelectItemCommand(LocationShortListItemModel item)
             => ShowViewModelWithParameters<LocationDetailsViewModelRedesigned, int>(item.Id);
 
     }

@@ -15,19 +15,19 @@ namespace ColoradoRoads.ViewModels
         }
 
         [System.Diagnostics.DebuggerBrowsable(System.Diagnostics.DebuggerBrowsableState.Never)]
-        private List<I70.Sticker> sp;
+        private List<I70.Sticker> stickers;
 
         /// <summary>
         /// Объекты для отображения в виде стикеров и лейблов в карте
         /// </summary>
         public List<I70.Sticker> Stickers
         {
-            get { return sp; }
+            get { return stickers; }
             private set
             {
-                if (Equals(sp, value))
+                if (Equals(stickers, value))
                     return;
-                sp = value;
+                stickers = value;
                 RaisePropertyChanged(() => Stickers);
             }
         }

@@ -153,7 +153,7 @@ namespace ColoradoRoads.ViewModels
             // a nullable flag.
             var releasedChainNotices = (await _serverApiService.Value.GetTruckerInfoNotifications()).FindAll(rc => rc.ReleasedChain == true);
             var currentRoadClosures = await _serverApiService.Value.GetRoadStatusNotifications();
-            var mpList = TruckParkingCamera.CreateParkingMarkerList(1);
+            var parkingMarkers = TruckParkingCamera.CreateParkingMarkerList(1);
             
             // The order here sets display order: chain notices, then closures, then parking
             // markers.
@@ -161,7 +161,7 @@ namespace ColoradoRoads.ViewModels
 
             holderItems.AddRange(releasedChainNotices);
             holderItems.AddRange(currentRoadClosures);
-            holderItems.AddRange(mpList);
+            holderItems.AddRange(parkingMarkers);
             
             // Every item gets a command that casts its model to RoadConditionNotification when
             // tapped, so opening details relies on that cast succeeding for closures and parking
