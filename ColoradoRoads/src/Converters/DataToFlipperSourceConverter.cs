@@ -18,7 +18,7 @@ namespace ColoradoRoads.Converters
 			if (value is IEnumerable<object>)
 			{
 				var list = value as IEnumerable<object>;
-				var cnt = (value as IEnumerable<object>)?.ToList().Count;
+				var cnt = list.ToList().Count;
 				// A sequence with at least one element gives 0; an empty one gives 1.
 				return cnt > 0 ? 0 : 1;
 			}

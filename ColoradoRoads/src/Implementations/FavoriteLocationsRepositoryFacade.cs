@@ -42,8 +42,7 @@ namespace ColoradoRoads.Implementations
 			var ids = _settings?.GetValue( Key, string.Empty );
 			if ( !string.IsNullOrEmpty( ids ) )
 			{
-				var items = await _restService.GetLocations( ids );
-				return items;
+				return await _restService.GetLocations( ids );
 			}
 
 			return null;

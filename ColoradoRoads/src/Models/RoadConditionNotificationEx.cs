@@ -79,11 +79,10 @@ namespace ColoradoRoads.Models
             where TModel : IBannerMarker
         {
             var list = await restApiCall().ConfigureAwait(false);
-            var newItems = (await list.NormalizeList()).Cast<IBannerMarker>().ToList();
+            var banners = await list.NormalizeList();
 
             var bm = bannersModel?.Invoke() ?? new List<TModel>();
             var oldItems = bm.Cast<IBannerMarker>().ToList();
-            var banners = newItems;
             // Old banners merge only when some exist, at least two new items arrived and offset is
             // positive. Offset's value is used nowhere else. Five new items pass 2 to MergeWith.
             if (oldItems.Any() && banners.Count >= 2 && offset > 0)

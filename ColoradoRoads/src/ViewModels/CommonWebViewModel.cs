@@ -68,8 +68,7 @@ namespace ColoradoRoads.ViewModels
 				// The shared style header goes inside head, ahead of the asset body.
 				var headerContent = await _platformService.Value.ReadAssetFile("webstyles.html");
 				var bodyContent = await _platformService.Value.ReadAssetFile(assetFilename);
-				var content = $"<?xml version=\"1.0\" encoding=\"UTF-8\" ?><html><head><meta http-equiv=\"Content-Type\" content=\"text/html; charset=utf-8\">{headerContent}</head><body>{bodyContent}</body></html>";
-				PageContent = content;
+				PageContent = $"<?xml version=\"1.0\" encoding=\"UTF-8\" ?><html><head><meta http-equiv=\"Content-Type\" content=\"text/html; charset=utf-8\">{headerContent}</head><body>{bodyContent}</body></html>";
 			}
 			else
 			{

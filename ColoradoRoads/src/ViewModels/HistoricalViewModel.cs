@@ -192,7 +192,7 @@ namespace ColoradoRoads.ViewModels
         {
             // dir.Id is used directly as a position in ChartModelsByDirection, so direction ids
             // must be 0-based and in the same order as the chart lists.
-            ChartModel = CurrentDay.ChartModelsByDirection.ToList()[dir.Id];
+            ChartModel = CurrentDay.ChartModelsByDirection[dir.Id];
             // The direction index is kept so that changing the day shows the same direction on the
             // new day.
             _currentDirection = dir.Id;

@@ -276,12 +276,9 @@ namespace ColoradoRoads.ViewModels
             // One request returns both directions. Each direction is then normalized separately
             // into its own diagram.
             TrafficDiagramModelNew trafficPerDirections = await _serverApiService.Value.GetTrafficDiagramNew(RoadName).ConfigureAwait(false);
-            // The forward normalization starts here and is awaited on the next line. The backward
-            // normalization starts only after the forward one has finished, so the two run in
-            // sequence.
-            var a = Normalize(trafficPerDirections.ForwardTrafficLevels).ConfigureAwait(false);
-
-            ToTrafficDiagramModel = await a;
+            // The backward normalization starts only after the forward one has finished, so the two
+            // run in sequence.
+            ToTrafficDiagramModel = await Normalize(trafficPerDirections.ForwardTrafficLevels).ConfigureAwait(false);
             FromTrafficDiagramModel = await Normalize(trafficPerDirections.BackWardTrafficLevels).ConfigureAwait(false);
         }
 

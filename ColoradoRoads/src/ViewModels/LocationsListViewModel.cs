@@ -35,11 +35,10 @@ namespace ColoradoRoads.ViewModels
         protected override async Task ObtainAndPrepareDataAsync()
         {
              var locations = await _serverApiService.Value.GetLocations();
-            // Each location gets a select command that opens its details by Id. The item must be
-            // a LocationShortListItemModel.
+            // Each location gets a select command that opens its details by Id.
             LocationsList = locations.Select(item => new BehaviorItemHolder<IBannerMarker>(item)
             {
-                SelectItemCommand = new MvxAsyncCommand(() => HandleLocationSelectItemCommand(item as LocationShortListItemModel))
+                SelectItemCommand = new MvxAsyncCommand(() => HandleLocationSelectItemCommand(item))
             }).ToList();
         }
 

@@ -15,7 +15,7 @@ using System.Threading.Tasks;
 
 namespace ColoradoRoads.ViewModels
 {
-    [global::MvvmCross.Plugins.Json.PreserveAttribute (AllMembers = true)]
+    [Preserve (AllMembers = true)]
     public class RoadWorksViewModel : TabbedViewModelBase {
 		public RoadWorksViewModel ()
 		{

@@ -6,7 +6,7 @@ using MvvmCross.Core.ViewModels;
 namespace ColoradoRoads.ViewModels
 {
 
-    [global::MvvmCross.Plugins.Json.PreserveAttribute (AllMembers = true)]
+    [Preserve (AllMembers = true)]
     public class StickerHolder : List<Sticker>, IStickerMarker
     {
 		public StickerHolder ()

@@ -190,7 +190,7 @@ namespace ColoradoRoads.ViewModels
         private Task HandleOpenChainFAQCommand()
         {
             // The FAQ is a bundled page loaded through the local scheme, not fetched online.
-            return ShowWebView("Chain FAQ", "local://trucker_info_faq.html");
+            return ShowWebView("Chain FAQ", CommonWebViewModel.LocalDataPrefix + "trucker_info_faq.html");
         }
     }
 }
