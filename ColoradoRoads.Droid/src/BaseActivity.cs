@@ -86,7 +86,7 @@ namespace ColoradoRoads.Droid
 			toolbar = FindViewById<Toolbar>(Resource.Id.action_bar);
 
 			//Don't show Put on screen behind the Toolbar.
-			if ((int) Build.VERSION.SdkInt >= 21)
+			if (Build.VERSION.SdkInt >= BuildVersionCodes.Lollipop)
 			{
 				var view = FindViewById<View>(Resource.Id.toolbar_shadow);
 				if (view != null)
@@ -284,7 +284,7 @@ namespace ColoradoRoads.Droid
 				new ViewGroup.LayoutParams(ViewGroup.LayoutParams.MatchParent, ViewGroup.LayoutParams.MatchParent));
 			// The URL is set when the dialog is shown; a Sender that is not a string gives null,
 			// and the image control ignores null.
-			_dialog.ShowEvent += (s, e) => view.FindViewById<PreLoaderMvxImageView>(Resource.Id.modalImage).ImageUrl = message.Sender as string;;
+			_dialog.ShowEvent += (s, e) => view.FindViewById<PreLoaderMvxImageView>(Resource.Id.modalImage).ImageUrl = message.Sender as string;
 			view.FindViewById(Resource.Id.modalCloseImage).Click += (s, a) => _dialog.Dismiss();
 			_dialog.Show();
 		}

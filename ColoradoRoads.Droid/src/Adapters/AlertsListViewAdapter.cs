@@ -23,9 +23,8 @@ namespace ColoradoRoads.Droid.Adapters
         protected override View GetBindableView(View convertView, object source, ViewGroup parent, int templateId)
         {
             templateId = DefineItemTemplate(source);
-            
-            var v = base.GetBindableView(convertView, source, parent, templateId);
-            return v;
+
+            return base.GetBindableView(convertView, source, parent, templateId);
         }
 
         protected override IMvxListItemView CreateBindableView(object source, ViewGroup parent, int templateId)

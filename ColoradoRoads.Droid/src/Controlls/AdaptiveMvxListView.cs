@@ -102,7 +102,7 @@ namespace ColoradoRoads.Droid.Controlls
 		{
 			// With no children the top offset counts as zero, so an empty list still allows
 			// refresh.
-			int topViewTopMargin = (this == null || ChildCount == 0) ? 0 : GetChildAt(0).Top;
+			int topViewTopMargin = ChildCount == 0 ? 0 : GetChildAt(0).Top;
 			IsSwipeToRefreshControllEnabled = firstVisibleItem == 0 && topViewTopMargin >= 0;
 		}
 

@@ -42,7 +42,7 @@ namespace ColoradoRoads.Droid.Controlls
 		{
 			// With no children the top offset counts as zero, so an empty list still allows
 			// refresh.
-			int topViewTopMargin = (this == null || ChildCount == 0) ? 0 : GetChildAt(0).Top;
+			int topViewTopMargin = ChildCount == 0 ? 0 : GetChildAt(0).Top;
 			// Refresh is allowed only when the first row is item 0 and its top is not scrolled
 			// above the list edge.
 			IsSwipeToRefreshControllEnabled = firstVisibleItem == 0 && topViewTopMargin >= 0;

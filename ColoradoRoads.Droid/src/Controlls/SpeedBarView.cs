@@ -21,7 +21,7 @@ namespace ColoradoRoads.Droid.Controlls
 		private Path _cornerPath;
 		private Paint _cornerPaint;
 		private Paint _fillPaint;
-		const int cornerWith = 1;
+		const int cornerWidth = 1;
 
         public SpeedBarView(Context context, IAttributeSet attrs) : base(context, attrs)
         {
@@ -97,7 +97,7 @@ namespace ColoradoRoads.Droid.Controlls
 			_cornerPaint.Color = Color.Gray;
 			_cornerPaint.SetStyle(Paint.Style.Stroke);
 			_cornerPaint.AntiAlias = true;
-			_cornerPaint.StrokeWidth = cornerWith;
+			_cornerPaint.StrokeWidth = cornerWidth;
 			// This uses the same corner radius as the fill, so the outline follows the rounded
 			// shape.
 			_cornerPaint.SetPathEffect(new CornerPathEffect(8));
@@ -119,10 +119,10 @@ namespace ColoradoRoads.Droid.Controlls
 
 			// The inset equals the stroke width, so the outline stays inside the padding instead
 			// of being clipped.
-			var left2 = PaddingLeft + cornerWith;
-			var top2 = PaddingTop + cornerWith;
-			var right2 = Width - PaddingRight - cornerWith;
-			var bot2 = Height - PaddingBottom - cornerWith;
+			var left2 = PaddingLeft + cornerWidth;
+			var top2 = PaddingTop + cornerWidth;
+			var right2 = Width - PaddingRight - cornerWidth;
+			var bot2 = Height - PaddingBottom - cornerWidth;
 
 			_cornerPath.Reset();
 			_cornerPath.MoveTo(right2, Height / 2); //Move canvas to middle right

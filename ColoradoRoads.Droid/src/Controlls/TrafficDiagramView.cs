@@ -260,7 +260,7 @@ namespace ColoradoRoads.Droid.Controlls
 
 			rect = new RectF(positions[0], containerRect.Top, positions[1], containerRect.Bottom);
 
-			var gradien1 = new LinearGradient(
+			var gradient = new LinearGradient(
 			positions[0],
 			containerRect.Height() / 2,
 			positions[1],
@@ -274,7 +274,7 @@ namespace ColoradoRoads.Droid.Controlls
 			// Blur softens the gradient edges so it merges with the solid neighbours.
 			pGrad.SetMaskFilter(new BlurMaskFilter(8, BlurMaskFilter.Blur.Normal));
 			pGrad.Dither = true;
-			pGrad.SetShader(gradien1);
+			pGrad.SetShader(gradient);
 		}
 
 		Paint pGrad;

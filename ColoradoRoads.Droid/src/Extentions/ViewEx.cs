@@ -44,7 +44,7 @@ namespace ColoradoRoads.Droid.Extentions
 						This.ProgressDialog = dialog;
 						break;
 					case BusyState.None:
-						var activity = This.Current as Activity;
+						var activity = This.Current;
 						// Dismissal is posted to the UI thread because the busy state may change
 						// from a background thread.
 						activity.RunOnUiThread(() =>

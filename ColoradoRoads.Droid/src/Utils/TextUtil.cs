@@ -14,7 +14,7 @@ namespace ColoradoRoads.Droid.Utils
 		public static ISpanned FromHtml(string html)
 		{
 			ISpanned result;
-			if ((int)Build.VERSION.SdkInt >= 24)
+			if (Build.VERSION.SdkInt >= BuildVersionCodes.N)
 			{
 				// Null or empty input is mapped to an empty string, so callers always get a span
 				// object.
